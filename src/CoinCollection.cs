@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class CoinCOllection : MonoBehaviour
+public class CoinCollection : MonoBehaviour
 {
 	private Boss boss;
 	public int coinValue;
